@@ -59,7 +59,7 @@ namespace Ixritra.GX.Controls
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 			// Initialization of local variables
-            Init(new FileFilters[] { FileFilters.All });
+            Init(new FileFilters[] { FileFilters.AllFiles });
 			// Add or Remove Event Handlers.
 			m_tbFileName.TextChanged += new System.EventHandler (this.OnTextChanged);
 			m_tbFileName.Leave += new System.EventHandler (this.OnTextBoxLeave);
@@ -573,7 +573,7 @@ namespace Ixritra.GX.Controls
 			if (eFilt.Length > 0)
 				this.m_eFilters = eFilt;
 			else
-				this.m_eFilters = new FileFilters[] { FileFilters.All };
+				this.m_eFilters = new FileFilters[] { FileFilters.AllFiles };
 
             m_bDATs = m_eFilters[0] == FileFilters.GridFilters || m_eFilters[0] == FileFilters.ImageFilters || m_eFilters[0] == FileFilters.GridAndImageFilters;
 
@@ -584,7 +584,7 @@ namespace Ixritra.GX.Controls
 
 			// setup the browse list
             if (m_bDATs)
-				this.FillBrowseLST (FileFilters.GRD, fileList);
+				this.FillBrowseLST (FileFilters.Grid, fileList);
 			else
 				this.FillBrowseLST (this.m_eFilters[0], fileList);
 
@@ -608,9 +608,9 @@ namespace Ixritra.GX.Controls
 			string strDocType;
 			if (eFileFilter == FileFilters.GDB)
 				strDocType = TranslateUserControl._n ("Database");
-			else if (eFileFilter == FileFilters.GRD)
+			else if (eFileFilter == FileFilters.Grid)
 				strDocType = TranslateUserControl._n ("Grid");
-			else if (eFileFilter == FileFilters.MAP)
+			else if (eFileFilter == FileFilters.Map)
 				strDocType = TranslateUserControl._n ("Map");
 			else if (eFileFilter == FileFilters.ARGIS_MXD)
 				strDocType = TranslateUserControl._n ("MXD");
@@ -863,7 +863,7 @@ namespace Ixritra.GX.Controls
 			if (eFilt.Length > 0)
 				this.m_eFilters = eFilt;
 			else
-				this.m_eFilters = new FileFilters[] { FileFilters.All };
+				this.m_eFilters = new FileFilters[] { FileFilters.AllFiles };
 
 			if (this.DesignMode)
 				return;
@@ -878,7 +878,7 @@ namespace Ixritra.GX.Controls
 
 			if (this.UseCombobox == UseComboboxEnum.Yes) {
 				if (m_bDATs)
-					this.FillBrowseLST (FileFilters.GRD, null);
+					this.FillBrowseLST (FileFilters.Grid, null);
 				else
 					this.FillBrowseLST (this.m_eFilters[0], null);
 			}
@@ -1020,7 +1020,7 @@ namespace Ixritra.GX.Controls
 					string strDefQualifiers = "";
 					if (m_bDATs) {
 						this.GetDATDefaults (iDATType (this.m_eFilters[0]), this.m_bOpenFile, ref strDefExt, ref strDefQualifiers);
-					} else if (this.m_eFilters[0] == FileFilters.GRD) {
+					} else if (this.m_eFilters[0] == FileFilters.Grid) {
 						strDefQualifiers = "GRD";
 					} else if (this.m_eFilters[0] == FileFilters.ERS) {
 						strDefQualifiers = "ERM";
@@ -1068,7 +1068,7 @@ namespace Ixritra.GX.Controls
 						string strDescription = "";
 						string strMask = "";
 						int iIndex = 0;
-						if (this.m_eFilters[0] == FileFilters.All)
+						if (this.m_eFilters[0] == FileFilters.AllFiles)
 							this.GetFileFilter (1, ref strDescription, ref strMask, ref strDefExt, ref iIndex);
 						else
 							this.GetFileFilter ((int)this.m_eFilters[0], ref strDescription, ref strMask, ref strDefExt, ref iIndex);

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Ixritra.GX.Controls.Helpers;
-using Ixritra.GX.Globalization;
-using Ixritra.GX.GUIService;
 using System.Windows.Forms;
 
 

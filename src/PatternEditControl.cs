@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Ixritra.GX.GUIService;
 using Ixritra.GX.Controls.Design;
-using Ixritra.GX.Globalization;
 
 namespace Ixritra.GX.Controls
 {

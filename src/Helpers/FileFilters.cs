@@ -199,6 +199,106 @@ namespace Ixritra.GX.Controls.Helpers
         /// <summary>
         /// Profile Control (*.profc)
         /// </summary>
-        ProfileControl
+        ProfileControl,
+        /// <summary>
+        /// Grid files, with the DAT defaults for grids
+        /// </summary>
+        GridFilters,
+        /// <summary>
+        /// Image files, with the DAT defaults for images
+        /// </summary>
+        ImageFilters,
+        /// <summary>
+        /// Grid and image files
+        /// </summary>
+        GridAndImageFilters,
+        /// <summary>
+        /// ER Mapper grid
+        /// </summary>
+        ERS,
+        /// <summary>
+        /// ECW compressed image
+        /// </summary>
+        ECW,
+        /// <summary>
+        /// Bitmap image
+        /// </summary>
+        BMP,
+        /// <summary>
+        /// JPEG image
+        /// </summary>
+        JPG,
+        /// <summary>
+        /// PCX image
+        /// </summary>
+        PCX,
+        /// <summary>
+        /// GIF image
+        /// </summary>
+        GIF,
+        /// <summary>
+        /// Encapsulated PostScript
+        /// </summary>
+        EPS,
+        /// <summary>
+        /// JPEG 2000 codestream
+        /// </summary>
+        J2K,
+        /// <summary>
+        /// JPEG 2000 image
+        /// </summary>
+        JP2,
+        /// <summary>
+        /// PNG image
+        /// </summary>
+        PNG,
+        /// <summary>
+        /// TIFF image
+        /// </summary>
+        TIF,
+        /// <summary>
+        /// Colour table
+        /// </summary>
+        TBL,
+        /// <summary>
+        /// Colour zone file
+        /// </summary>
+        ZON,
+        /// <summary>
+        /// Image transform file
+        /// </summary>
+        ITR,
+        /// <summary>
+        /// Lookup table
+        /// </summary>
+        LUT,
+        /// <summary>
+        /// ArcGIS map document
+        /// </summary>
+        ARGIS_MXD,
+        /// <summary>
+        /// Map template
+        /// </summary>
+        MAPTEMPLATE,
+        /// <summary>
+        /// Voxel
+        /// </summary>
+        VOXEL,
+        /// <summary>
+        /// Vector voxel
+        /// </summary>
+        VECTORVOXEL,
+        /// <summary>
+        /// Voxel inversion
+        /// </summary>
+        VOXEL_INVERSION,
+        /// <summary>
+        /// 2D gravity and magnetic model
+        /// </summary>
+        GMS2D,
+        /// <summary>
+        /// 3D gravity and magnetic model
+        /// </summary>
+        GMS3D
     }
 }

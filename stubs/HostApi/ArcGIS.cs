@@ -1,0 +1,109 @@
+// Stand-in for ArcGIS's geodatabase API (ESRI.ArcGIS.Geodatabase and ESRI.ArcGIS.DataSourcesGDB),
+// which cannot be had on these machines. A workspace lists its datasets from a plain text listing:
+// datasets.txt inside a .gdb folder, or the .mdb/.sde file itself, one "Table NAME",
+// "FeatureClass NAME" or "FeatureDataset NAME" a line.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace ESRI.ArcGIS.Geodatabase
+{
+    public enum esriDatasetType
+    {
+        esriDTFeatureDataset,
+        esriDTFeatureClass,
+        esriDTTable
+    }
+
+    public interface IDataset
+    {
+        string Name { get; }
+    }
+
+    public interface IEnumDataset
+    {
+        void Reset();
+        IDataset Next();
+    }
+
+    public interface IWorkspace
+    {
+        IEnumDataset get_Datasets(esriDatasetType datasetType);
+    }
+
+    public interface IWorkspaceFactory
+    {
+        /// <summary>Opens the workspace at a location; null when there is none.</summary>
+        IWorkspace OpenFromFile(string fileName, int hWnd);
+    }
+}
+
+namespace ESRI.ArcGIS.DataSourcesGDB
+{
+    using ESRI.ArcGIS.Geodatabase;
+
+    /// <summary>A workspace read from a text listing of its datasets.</summary>
+    internal class ListedWorkspace : IWorkspace
+    {
+        private class Dataset : IDataset
+        {
+            public string Name { get; set; }
+        }
+
+        private class EnumDataset : IEnumDataset
+        {
+            private readonly List<IDataset> m_Datasets;
+            private int m_iNext;
+            public EnumDataset(List<IDataset> datasets) { m_Datasets = datasets; }
+            public void Reset() { m_iNext = 0; }
+            public IDataset Next() { return m_iNext < m_Datasets.Count ? m_Datasets[m_iNext++] : null; }
+        }
+
+        private readonly string[] m_Lines;
+
+        private ListedWorkspace(string strListing)
+        {
+            m_Lines = File.ReadAllLines(strListing);
+        }
+
+        internal static IWorkspace Open(string strListing)
+        {
+            return File.Exists(strListing) ? new ListedWorkspace(strListing) : null;
+        }
+
+        public IEnumDataset get_Datasets(esriDatasetType datasetType)
+        {
+            string strKind = datasetType.ToString().Substring("esriDT".Length);
+            return new EnumDataset(m_Lines.Select(l => l.Trim().Split(new[] { ' ' }, 2))
+                .Where(p => p.Length == 2 && p[0] == strKind)
+                .Select(p => (IDataset)new Dataset { Name = p[1].Trim() }).ToList());
+        }
+    }
+
+    /// <summary>File geodatabases: a .gdb folder holding datasets.txt.</summary>
+    public class FileGDBWorkspaceFactoryClass : IWorkspaceFactory
+    {
+        public IWorkspace OpenFromFile(string fileName, int hWnd)
+        {
+            return ListedWorkspace.Open(Path.Combine(fileName, "datasets.txt"));
+        }
+    }
+
+    /// <summary>Personal geodatabases: the .mdb file is the listing.</summary>
+    public class AccessWorkspaceFactoryClass : IWorkspaceFactory
+    {
+        public IWorkspace OpenFromFile(string fileName, int hWnd)
+        {
+            return ListedWorkspace.Open(fileName);
+        }
+    }
+
+    /// <summary>SDE connection files: the .sde file is the listing.</summary>
+    public class SdeWorkspaceFactoryClass : IWorkspaceFactory
+    {
+        public IWorkspace OpenFromFile(string fileName, int hWnd)
+        {
+            return ListedWorkspace.Open(fileName);
+        }
+    }
+}
