@@ -329,7 +329,7 @@ namespace Ixritra.GX.Controls
                         ((m_bMaxIncl == false) && (value1 >= m_iMax)) ||
                         ((m_bMaxIncl == true) && (value1 > m_iMax)))
                     {
-                        string strMin = m_bMinIncl ? Helpers.TranslateUserControl._n("") : Helpers.TranslateUserControl._n(" i <");
+                        string strMin = m_bMinIncl ? Helpers.TranslateUserControl._n("= i <") : Helpers.TranslateUserControl._n(" i <");
                         string strMax = m_bMaxIncl ? Helpers.TranslateUserControl._n("= ") : Helpers.TranslateUserControl._n(" ");
                         strError = String.Format(_("An integer in the range {0} <{1}{2}{3} is required."), m_iMin, strMin, strMax, m_iMax);
                         return false;

@@ -352,7 +352,7 @@ namespace Ixritra.GX.Controls
                         ((m_bMaxIncl == false) && (this.Value >= m_dMax)) ||
                         ((m_bMaxIncl == true) && (this.Value > m_dMax)))
                     {
-                        string str1 = m_bMinIncl ? Helpers.TranslateUserControl._n("") : Helpers.TranslateUserControl._n(" x <");
+                        string str1 = m_bMinIncl ? Helpers.TranslateUserControl._n("= x <") : Helpers.TranslateUserControl._n(" x <");
                         string str2 = m_bMaxIncl ? Helpers.TranslateUserControl._n("= ") : Helpers.TranslateUserControl._n(" ");
                         strError = String.Format(CultureInfo.InvariantCulture, _("A value in the range {0} <{1}{2}{3} is required."), m_dMin, str1, str2, m_dMax);
                         return false;
