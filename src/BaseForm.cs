@@ -177,6 +177,13 @@ namespace Ixritra.GX.Controls
         /// <summary>Clean up any resources being used.</summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            // Destroys the handle first, so OnHandleDestroyed still has GxNet to restore the parent.
+            base.Dispose(disposing);
+
             // Locks so that GxNet is disposed and nulled in one step. Nulling it makes a repeated
             // Dispose call a no-op for GxNet.
             lock (this)
@@ -187,12 +194,6 @@ namespace Ixritra.GX.Controls
                 }
                 this.GxNet = null;
             }
-
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         /// <summary>Called when the form handle is created</summary>

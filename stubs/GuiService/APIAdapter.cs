@@ -171,7 +171,8 @@ namespace Ixritra.GX.GUIService
             using (CLST lst = CLST.Create(1024))
             {
                 List<string> documents = new List<string>();
-                for (int i = 0; i < CPROJ.iListDocuments(lst, strType); i++)
+                int iDocuments = CPROJ.iListDocuments(lst, strType);
+                for (int i = 0; i < iDocuments; i++)
                 {
                     string strDoc = string.Empty;
                     lst.GetItem(0, i, ref strDoc);
