@@ -151,6 +151,12 @@ static class Testing
         return null;
     }
 
+    /// <summary>Clicks a control as the mouse does.</summary>
+    public static void Click(Control control)
+    {
+        typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+    }
+
     public static string Error(BaseForm form, Control control)
     {
         return form.ControlErrorProvider.GetError(control);
