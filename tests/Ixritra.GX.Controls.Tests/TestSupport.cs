@@ -128,7 +128,7 @@ static class Testing
         Timer timer = new Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
-            T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+            T dialog = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Modal);
             if (dialog == null)
                 return;
             timer.Stop();
