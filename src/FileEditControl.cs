@@ -65,6 +65,8 @@ namespace Ixritra.GX.Controls
 			m_tbFileName.Leave += new System.EventHandler (this.OnTextBoxLeave);
 			m_cmbFileName.TextChanged += new System.EventHandler (this.OnTextChanged);
 			m_cmbFileName.Leave += new System.EventHandler (this.OnTextBoxLeave);
+			m_tbFileName.KeyDown += new KeyEventHandler (this.OnTextBoxKeyDown);
+			m_cmbFileName.KeyDown += new KeyEventHandler (this.OnTextBoxKeyDown);
 		}
 
 		static FileEditControl()
@@ -1374,6 +1376,12 @@ namespace Ixritra.GX.Controls
 		{
 			if (this.TextBoxLeave != null)
 				this.TextBoxLeave (this, e);
+		}
+
+		private void OnTextBoxKeyDown (object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Enter && this.EnterKeyPressed != null)
+				this.EnterKeyPressed (this, e);
 		}
 
 		private void btnBrowse_Click (object sender, EventArgs e)

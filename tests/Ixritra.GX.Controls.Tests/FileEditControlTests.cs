@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GeoEngine.Core.GXNet;
 using Ixritra.GX.Controls;
@@ -49,6 +50,11 @@ public class FileEditControlTests
         file.SnapControl.Text = Path.Combine(m_strDir, "a.grd");
         Assert.Equal("", Error(file));
         Assert.Equal("a.grd", file.SnapControl.Text);
+
+        int iEnter = 0;
+        file.EnterKeyPressed += (s, e) => iEnter++;
+        typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(file.SnapControl, new object[] { new KeyEventArgs(Keys.Enter) });
+        Assert.Equal(1, iEnter);
     }
 
     [Fact]

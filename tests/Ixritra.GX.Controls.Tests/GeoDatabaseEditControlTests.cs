@@ -37,7 +37,7 @@ public class GeoDatabaseEditControlTests
             dialog.GeodatabaseLocation = strGdb;
             Testing.Find<Button>(dialog, b => b.Text == "OK").PerformClick();
         });
-        Assert.True(geodatabase.Browse());
+        Testing.Find<ButtonControl>(geodatabase).PerformClick();
         Assert.Equal(strGdb, geodatabase.CurrentValue());
         Assert.Equal("survey.gdb", geodatabase.SnapControl.Text);
         Assert.Equal("", Error(geodatabase));
