@@ -51,7 +51,7 @@ namespace Ixritra.GX.GUIService
 
         private static string strFilter(IEnumerable<FileFilters> eaFilters)
         {
-            return string.Join("|", eaFilters.Select(f => Entry(f)[0] + " (" + strMask(Entry(f)) + ")|" + strMask(Entry(f))));
+            return string.Join("|", eaFilters.Select(Entry).Select(e => e[0] + " (" + strMask(e) + ")|" + strMask(e)));
         }
 
         /// <summary>Open dialog; a multi-file answer is the folder once, then the names joined by '|'.</summary>
