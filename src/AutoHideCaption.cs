@@ -206,7 +206,7 @@ namespace Ixritra.GX.Controls
                 r.X += 2;
                 r.Y += 3;
                 Point p = new Point(r.X, r.Y);
-                g.DrawString(_Title, this.Font, new SolidBrush(SystemColors.WindowText), p);
+                g.DrawString(_Title, this.Font, SystemBrushes.WindowText, p);
             }
         }
 
@@ -337,7 +337,7 @@ namespace Ixritra.GX.Controls
             protected override System.Drawing.Size DefaultSize
             {
                 // Both button images take this size from the auto-hide bitmap.
-                get { return Properties.Resources.autohide.Size; }
+                get { return ImageButtonAutoHide.Size; }
             }
 
 

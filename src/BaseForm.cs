@@ -232,12 +232,12 @@ namespace Ixritra.GX.Controls
                         }
                     }
                 }
-                base.OnHandleCreated(e);
             }
             catch (Exception)
             {
                 // no need to do anything here, GX was probably not initialized
             }
+            base.OnHandleCreated(e);
         }
 
         /// <summary>Called when the form handle is destroyed</summary>

@@ -216,7 +216,7 @@ namespace Ixritra.GX.Controls
         this.brightnessTrackBar = value;
         // The slider is set to the brightness scaled by 100, so 0.5 becomes 50. Assigning a new
         // slider does not unhook the handler from the previous one.
-        this.brightnessTrackBar.Value = (int)(this.brightness * 100);
+        this.brightnessTrackBar.Value = (int)Math.Round(this.brightness * 100);
         this.brightnessTrackBar.Scroll += new EventHandler(brightnessTrackBar_Scroll);
       }
     }
@@ -238,7 +238,7 @@ namespace Ixritra.GX.Controls
       {
         this.brightnessIntEdit = value;
         // The edit shows the same scaled value as the slider, for example -0.25 as "-25".
-        this.brightnessIntEdit.Text = ((int)(this.brightness * 100)).ToString();
+        this.brightnessIntEdit.Text = ((int)Math.Round(this.brightness * 100)).ToString();
         this.brightnessIntEdit.TextChanged += new EventHandler(brightnessIntEdit_TextChanged);
       }
     }
@@ -288,9 +288,9 @@ namespace Ixritra.GX.Controls
           RefreshColors();
         }
         if (brightnessTrackBar != null)
-          this.brightnessTrackBar.Value = (int)(this.brightness * 100);
+          this.brightnessTrackBar.Value = (int)Math.Round(this.brightness * 100);
         if (brightnessIntEdit != null)
-          this.brightnessIntEdit.SetValue((int)(this.brightness * 100));
+          this.brightnessIntEdit.SetValue((int)Math.Round(this.brightness * 100));
       }
     }
     #endregion
@@ -397,6 +397,8 @@ namespace Ixritra.GX.Controls
     {
       // With no table loaded, the gradient and tooltip are cleared rather than left showing the
       // previous file.
+      if (zonesButton.BackgroundImage != null)
+        zonesButton.BackgroundImage.Dispose();
       if (colors == null || colors.Length == 0)
       {
         zonesButton.BackgroundImage = null;

@@ -364,11 +364,11 @@ namespace Ixritra.GX.Controls
                 int oldVal = this.Value;
                 if (Int32.TryParse(m_tbText.Text, out iVal))
                 {
-                    this.Value = iVal;
+                    m_iValue = iVal;
                 }
                 else
                 {
-                    this.Value = -2147483647;
+                    m_iValue = -2147483647;
                 }
                 if (this.Value != oldVal)
                 {

@@ -387,11 +387,11 @@ namespace Ixritra.GX.Controls
                 double oldVal = this.Value;
                 if (Double.TryParse(m_tbText.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out dVal))
                 {
-                    this.Value = dVal;
+                    m_dValue = dVal;
                 }
                 else
                 {
-                    this.Value = -1e+32;
+                    m_dValue = -1e+32;
                 }
                 if (this.Value != oldVal)
                 {

@@ -254,12 +254,12 @@ namespace Ixritra.GX.Controls
                     strError = _("A value is required.");
                     return false;
                 }
+            }
 
-                if (m_tbText.Text.Length > m_iMaxCharacters)
-                {
-                    strError = String.Format(_("The maximum length of this text cannot exceed {0}."), m_iMaxCharacters);
-                    return false;
-                }
+            if (m_tbText.Text.Length > m_iMaxCharacters)
+            {
+                strError = String.Format(_("The maximum length of this text cannot exceed {0}."), m_iMaxCharacters);
+                return false;
             }
 
             if (!string.IsNullOrEmpty(m_Mask))

@@ -583,6 +583,7 @@ namespace Ixritra.GX.Controls
 			this.m_tbFileName.Enabled = true;
 			this.m_cmbFileName.Hide ();
 			this.m_cmbFileName.Enabled = false;
+			this.m_List = null;
 
 			// setup the browse list
             if (m_bDATs)
@@ -1266,7 +1267,7 @@ namespace Ixritra.GX.Controls
 			if (iBar < 0)
 				strFirst = strPath;
 			else
-				strFirst = strPath.Substring (0, iBar - 1);
+				strFirst = strPath.Substring (0, iBar);
 
 			FileUtil.FileParts fileParts = FileUtil.GetFileParts (strFirst);
 			strVolume = fileParts.Drive;

@@ -6,6 +6,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.DataSourcesGDB;
 using System.ComponentModel;
 using System.IO;
+using System.Runtime.InteropServices;
 
 namespace Ixritra.GX.Controls
 {
@@ -312,7 +313,6 @@ namespace Ixritra.GX.Controls
 
 						// For each feature dataset, the entries added carry the dataset name in
 						// the form DatasetName|Name as the value and Dataset\Name in the label.
-						// The inner queries go to the workspace, not to the feature dataset.
 						tableList = currentWorkSpace.get_Datasets(esriDatasetType.esriDTFeatureDataset);
 						if (tableList != null)
 						{
@@ -323,26 +323,28 @@ namespace Ixritra.GX.Controls
 								IEnumDataset gTableList;
 								IDataset gDataset;
 
-								gTableList = currentWorkSpace.get_Datasets(esriDatasetType.esriDTTable);
+								gTableList = dataset.Subsets;
 								if (gTableList != null)
 								{
 									gTableList.Reset();
 									gDataset = gTableList.Next();
 									while (gDataset != null)
 									{
-										fcList.AddItem(String.Format(_("Table: {0}\\{1}"), dataset.Name, gDataset.Name), dataset.Name + "|" + gDataset.Name);
+										if (gDataset.Type == esriDatasetType.esriDTTable)
+											fcList.AddItem(String.Format(_("Table: {0}\\{1}"), dataset.Name, gDataset.Name), dataset.Name + "|" + gDataset.Name);
 										gDataset = gTableList.Next();
 									}
 								}
 
-								gTableList = currentWorkSpace.get_Datasets(esriDatasetType.esriDTFeatureClass);
+								gTableList = dataset.Subsets;
 								if (gTableList != null)
 								{
 									gTableList.Reset();
 									gDataset = gTableList.Next();
 									while (gDataset != null)
 									{
-										fcList.AddItem(String.Format(_("Feature Class: {0}\\{1}"), dataset.Name, gDataset.Name), dataset.Name + "|" + gDataset.Name);
+										if (gDataset.Type == esriDatasetType.esriDTFeatureClass)
+											fcList.AddItem(String.Format(_("Feature Class: {0}\\{1}"), dataset.Name, gDataset.Name), dataset.Name + "|" + gDataset.Name);
 										gDataset = gTableList.Next();
 									}
 								}
@@ -407,6 +409,8 @@ namespace Ixritra.GX.Controls
 							fcList.Dispose();
 
 						// don't keep the workspace (in case it is an .mdb file).
+						if (currentWorkSpace != null && Marshal.IsComObject(currentWorkSpace))
+							Marshal.ReleaseComObject(currentWorkSpace);
 						currentWorkSpace = null;
 					}
 				}
@@ -477,6 +481,8 @@ namespace Ixritra.GX.Controls
 		{
 			// make sure we are connected to a valid workspace
 			EnsureConnectToCurrentWorkSpace();
+			if (currentWorkSpace == null)
+				return null;
 
 			IDataset dataset;
 
@@ -518,7 +524,7 @@ namespace Ixritra.GX.Controls
 					IEnumDataset gTableList;
 					IDataset gDataset;
 
-					gTableList = currentWorkSpace.get_Datasets(esriDatasetType.esriDTTable);
+					gTableList = dataset.Subsets;
 					if (gTableList != null)
 					{
 						gTableList.Reset();
@@ -531,7 +537,7 @@ namespace Ixritra.GX.Controls
 						}
 					}
 
-					gTableList = currentWorkSpace.get_Datasets(esriDatasetType.esriDTFeatureClass);
+					gTableList = dataset.Subsets;
 					if (gTableList != null)
 					{
 						gTableList.Reset();
@@ -675,11 +681,6 @@ namespace Ixritra.GX.Controls
 					{
 						return bValidateGeodatabasePathAllowDatabaseCreation(strPath, ref strError);
 					}
-				}
-				else
-				{
-					strError = _("A Geodatabase is required.");
-					return false;
 				}
 			}
 

@@ -180,7 +180,7 @@ namespace Ixritra.GX.Controls
                         case WM_NCHITTEST:
                             // LParam carries screen coordinates. They are converted to form client
                             // coordinates to match Bounds, which is relative to the parent form.
-                            Point posInForm = FindForm().PointToClient(new Point((int)m.LParam));
+                            Point posInForm = FindForm().PointToClient(new Point((int)m.LParam.ToInt64()));
 
                             int mousex = posInForm.X;
                             int mousey = posInForm.Y;

@@ -1,7 +1,9 @@
 // Stand-in for ArcGIS's geodatabase API (ESRI.ArcGIS.Geodatabase and ESRI.ArcGIS.DataSourcesGDB),
 // which cannot be had on these machines. A workspace lists its datasets from a plain text listing:
 // datasets.txt inside a .gdb folder, or the .mdb/.sde file itself, one "Table NAME",
-// "FeatureClass NAME" or "FeatureDataset NAME" a line.
+// "FeatureClass NAME" or "FeatureDataset NAME" a line; a dataset inside a feature dataset is named
+// "FEATUREDATASET/NAME".
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -18,6 +20,9 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface IDataset
     {
         string Name { get; }
+        esriDatasetType Type { get; }
+        /// <summary>The datasets inside this one.</summary>
+        IEnumDataset Subsets { get; }
     }
 
     public interface IEnumDataset
@@ -47,7 +52,10 @@ namespace ESRI.ArcGIS.DataSourcesGDB
     {
         private class Dataset : IDataset
         {
+            public ListedWorkspace Workspace;
             public string Name { get; set; }
+            public esriDatasetType Type { get; set; }
+            public IEnumDataset Subsets { get { return new EnumDataset(Workspace.List(Name + "/")); } }
         }
 
         private class EnumDataset : IEnumDataset
@@ -73,10 +81,21 @@ namespace ESRI.ArcGIS.DataSourcesGDB
 
         public IEnumDataset get_Datasets(esriDatasetType datasetType)
         {
-            string strKind = datasetType.ToString().Substring("esriDT".Length);
-            return new EnumDataset(m_Lines.Select(l => l.Trim().Split(new[] { ' ' }, 2))
-                .Where(p => p.Length == 2 && p[0] == strKind)
-                .Select(p => (IDataset)new Dataset { Name = p[1].Trim() }).ToList());
+            return new EnumDataset(List("").Where(d => d.Type == datasetType).ToList());
+        }
+
+        /// <summary>The datasets whose names start with the prefix and hold no further '/'.</summary>
+        private List<IDataset> List(string strPrefix)
+        {
+            List<IDataset> datasets = new List<IDataset>();
+            foreach (string[] p in m_Lines.Select(l => l.Trim().Split(new[] { ' ' }, 2)))
+            {
+                esriDatasetType type;
+                string strName = p.Length == 2 ? p[1].Trim() : "";
+                if (strName.Length > strPrefix.Length && strName.StartsWith(strPrefix) && strName.IndexOf('/', strPrefix.Length) < 0 && Enum.TryParse("esriDT" + p[0], out type))
+                    datasets.Add(new Dataset { Workspace = this, Name = strName.Substring(strPrefix.Length), Type = type });
+            }
+            return datasets;
         }
     }
 

@@ -75,6 +75,9 @@ public class ColourControlTests
 
         ((TextBox)brightness.SnapControl).Text = "50";
         Assert.Equal(0.5, zones.Brightness);
+        ((TextBox)brightness.SnapControl).Text = "29";
+        Assert.Equal("29", ((TextBox)brightness.SnapControl).Text);
+        ((TextBox)brightness.SnapControl).Text = "50";
         Assert.Equal(Color.FromArgb(128, 128, 255).ToArgb(), ((Bitmap)zones.SnapControl.BackgroundImage).GetPixel(0, 0).ToArgb());
         zones.Brightness = -2;
         Assert.Equal(-1, zones.Brightness);

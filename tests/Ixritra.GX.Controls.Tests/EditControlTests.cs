@@ -21,7 +21,7 @@ public class EditControlTests
         ((TextBox)edit.SnapControl).Text = "7";
         Assert.Equal(7, edit.Value);
         Assert.Equal(7, edit.CurrentValue());
-        Assert.True(iChanges > 0);
+        Assert.Equal(1, iChanges);
         Assert.Equal("", Validate(form));
 
         ((TextBox)edit.SnapControl).Text = "12";
@@ -81,8 +81,11 @@ public class EditControlTests
     {
         EditRealControl edit = new EditRealControl { Name = "SCALE", MinimumValue = 0, MaximumValue = 1, MaximumValueInclusive = false };
         ToolForm form = new ToolForm().Showing(edit);
+        int iChanges = 0;
+        edit.ValueChanged += (s, e) => iChanges++;
         ((TextBox)edit.SnapControl).Text = "0.5";
         Assert.Equal(0.5, edit.CurrentValue());
+        Assert.Equal(1, iChanges);
         Assert.Equal("", Validate(form));
 
         ((TextBox)edit.SnapControl).Text = "1";

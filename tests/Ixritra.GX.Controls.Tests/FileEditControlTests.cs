@@ -158,5 +158,11 @@ public class FileEditControlTests
         ComboBox combo = Testing.Find<ComboBox>(file);
         Assert.True(combo.Visible);
         Assert.Contains("here.grd", combo.Items.Cast<string>());
+
+        file.SetFileFiltersAndBrowseList(new[] { FileFilters.AllFiles }, null, 0);
+        file.SnapControl.Text = "notes.txt";
+        string strText = null;
+        file.GetText(ref strText);
+        Assert.Equal("notes.txt", strText);
     }
 }

@@ -31,6 +31,9 @@ public class GeoDatabaseEditControlTests
         ComboBoxControl datasets = new ComboBoxControl();
         ToolForm form = new ToolForm().Showing(geodatabase, datasets);
         Assert.Equal("A Geodatabase is required.", Error(geodatabase));
+        geodatabase.Required = false;
+        Assert.Equal("", Error(geodatabase));
+        geodatabase.Required = true;
 
         Testing.WhenOpen<BrowseGeoDatabase>(dialog =>
         {
@@ -70,12 +73,13 @@ public class GeoDatabaseEditControlTests
         Assert.False(geodatabase.FillComboAndValidateGeodatabaseConnection(ref strError, false, datasets, true));
         Assert.Equal("No valid Geodatabase at \"" + geodatabase.GeodatabaseLocation + "\".", strError);
         Assert.Equal("A Geodatabase does not exist at \"" + geodatabase.GeodatabaseLocation + "\".", Error(geodatabase));
+        Assert.Null(geodatabase.GetDataSetFromComboSelection(datasets));
 
         string strMdb = Path.Combine(m_strDir, "personal.mdb");
-        File.WriteAllLines(strMdb, new[] { "FeatureDataset Roads", "FeatureClass Lines" });
+        File.WriteAllLines(strMdb, new[] { "FeatureDataset Roads", "FeatureClass Roads/Lines", "Table Gauges" });
         geodatabase.GeodatabaseLocation = strMdb;
         Assert.True(geodatabase.FillComboAndValidateGeodatabaseConnection(ref strError, false, datasets, true));
-        ((ComboBox)datasets.SnapControl).SelectedIndex = 1;
+        Assert.Equal(2, ((ComboBox)datasets.SnapControl).Items.Count);
         Assert.Equal("Feature Class: Roads\\Lines", datasets.strGetName());
         Assert.Equal("Lines", geodatabase.GetDataSetFromComboSelection(datasets).Name);
     }
