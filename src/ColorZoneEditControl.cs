@@ -105,10 +105,10 @@ namespace Ixritra.GX.Controls
           }
           else if (!File.Exists(value))
           {
-            string str2 = System.IO.Path.GetFileName(value);
+            string sFileName = System.IO.Path.GetFileName(value);
             // When iFindPathEx returns 0, the bare file name is kept instead of the full path that
             // was given. ReloadFile then resolves that name again through the same search.
-            if (CSYS.iFindPathEx(str2, 0, 5, ref str2) == 0)
+            if (CSYS.iFindPathEx(sFileName, 0, 5, ref sFileName) == 0)
             {
               sFT = System.IO.Path.GetFileName(value);
             }

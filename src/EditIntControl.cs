@@ -218,11 +218,11 @@ namespace Ixritra.GX.Controls
         {
             set
             {
-                int value1;
+                int iValue;
 
-                if (Int32.TryParse(value, out value1))
+                if (Int32.TryParse(value, out iValue))
                 {
-                    this.SetValue(value1);
+                    this.SetValue(iValue);
                 }
             }
             get
@@ -251,10 +251,10 @@ namespace Ixritra.GX.Controls
         /// </summary>
         public int iGetValue()
         {
-            int value1;
-            if (Int32.TryParse(m_tbText.Text, out value1))
+            int iValue;
+            if (Int32.TryParse(m_tbText.Text, out iValue))
             {
-                return value1;
+                return iValue;
             }
             else
             {
@@ -281,8 +281,8 @@ namespace Ixritra.GX.Controls
 
             if (m_tbText.Text.Length > 0)
             {
-                Int32 value1;
-                if (!Int32.TryParse(m_tbText.Text, out value1))
+                Int32 iValue;
+                if (!Int32.TryParse(m_tbText.Text, out iValue))
                 {
                     Double dValue;
                     if (Double.TryParse(m_tbText.Text, out dValue))
@@ -300,12 +300,12 @@ namespace Ixritra.GX.Controls
                 {
                     if (m_iMin == -2147483647)
                     {
-                        if (m_bMaxIncl == true && value1 > m_iMax)
+                        if (m_bMaxIncl == true && iValue > m_iMax)
                         {
                             strError = String.Format(_("An integer less than or equal to {0} is required."), m_iMax);
                             return false;
                         }
-                        if (m_bMaxIncl == false && value1 >= m_iMax)
+                        if (m_bMaxIncl == false && iValue >= m_iMax)
                         {
                             strError = String.Format(_("An integer less than {0} is required."), m_iMax);
                             return false;
@@ -313,21 +313,21 @@ namespace Ixritra.GX.Controls
                     }
                     else if (m_iMax == -2147483647)
                     {
-                        if (m_bMinIncl == true && value1 < m_iMin)
+                        if (m_bMinIncl == true && iValue < m_iMin)
                         {
                             strError = String.Format(_("An integer greater than or equal to {0} is required."), m_iMin);
                             return false;
                         }
-                        if (m_bMinIncl == false && value1 <= m_iMin)
+                        if (m_bMinIncl == false && iValue <= m_iMin)
                         {
                             strError = String.Format(_("An integer greater than {0} is required."), m_iMin);
                             return false;
                         }
                     }
-                    else if (((m_bMinIncl == true) && (value1 < m_iMin)) ||
-                        ((m_bMinIncl == false) && (value1 <= m_iMin)) ||
-                        ((m_bMaxIncl == false) && (value1 >= m_iMax)) ||
-                        ((m_bMaxIncl == true) && (value1 > m_iMax)))
+                    else if (((m_bMinIncl == true) && (iValue < m_iMin)) ||
+                        ((m_bMinIncl == false) && (iValue <= m_iMin)) ||
+                        ((m_bMaxIncl == false) && (iValue >= m_iMax)) ||
+                        ((m_bMaxIncl == true) && (iValue > m_iMax)))
                     {
                         string strMin = m_bMinIncl ? Helpers.TranslateUserControl._n("= i <") : Helpers.TranslateUserControl._n(" i <");
                         string strMax = m_bMaxIncl ? Helpers.TranslateUserControl._n("= ") : Helpers.TranslateUserControl._n(" ");

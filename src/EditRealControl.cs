@@ -190,11 +190,11 @@ namespace Ixritra.GX.Controls
         {
             set
             {
-                double value1;
+                double dValue;
 
-                if (Double.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out value1))
+                if (Double.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out dValue))
                 {
-                    this.SetValue(value1);
+                    this.SetValue(dValue);
                 }
             }
             get
@@ -313,8 +313,8 @@ namespace Ixritra.GX.Controls
 
             if (m_tbText.Text.Length > 0)
             {
-                Double value1;
-                if (!Double.TryParse(m_tbText.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out value1))
+                Double dValue;
+                if (!Double.TryParse(m_tbText.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out dValue))
                 {
                     strError = _("A valid real value is required.");
                     return false;
@@ -352,9 +352,9 @@ namespace Ixritra.GX.Controls
                         ((m_bMaxIncl == false) && (this.Value >= m_dMax)) ||
                         ((m_bMaxIncl == true) && (this.Value > m_dMax)))
                     {
-                        string str1 = m_bMinIncl ? Helpers.TranslateUserControl._n("= x <") : Helpers.TranslateUserControl._n(" x <");
-                        string str2 = m_bMaxIncl ? Helpers.TranslateUserControl._n("= ") : Helpers.TranslateUserControl._n(" ");
-                        strError = String.Format(CultureInfo.InvariantCulture, _("A value in the range {0} <{1}{2}{3} is required."), m_dMin, str1, str2, m_dMax);
+                        string strMin = m_bMinIncl ? Helpers.TranslateUserControl._n("= x <") : Helpers.TranslateUserControl._n(" x <");
+                        string strMax = m_bMaxIncl ? Helpers.TranslateUserControl._n("= ") : Helpers.TranslateUserControl._n(" ");
+                        strError = String.Format(CultureInfo.InvariantCulture, _("A value in the range {0} <{1}{2}{3} is required."), m_dMin, strMin, strMax, m_dMax);
                         return false;
                     }
                 }

@@ -111,7 +111,7 @@ namespace Ixritra.GX.Controls
 			this.m_cmbFileName.FormattingEnabled = true;
 			this.m_cmbFileName.MinimumSize = new System.Drawing.Size(50, 0);
 			this.m_cmbFileName.Name = "m_cmbFileName";
-			this.m_cmbFileName.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+			this.m_cmbFileName.SelectedIndexChanged += new System.EventHandler(this.m_cmbFileName_SelectedIndexChanged);
 			this.m_cmbFileName.TextChanged += new System.EventHandler(this.m_cmbFileName_TextChanged);
 			// 
 			// m_btnBrowse
@@ -835,13 +835,13 @@ namespace Ixritra.GX.Controls
 		public bool bValidateThatFileIsNotLocked(bool bValid, ref string strINIError, bool bUseErrorProvider, GeoErrorProvider errorProvider )
 		{
 			FileStream fs = null;
-			string stringPathString = this.strFilePath();
+			string strPath = this.strFilePath();
 
 			try
 			{
-				if ( File.Exists( stringPathString ) )
+				if ( File.Exists( strPath ) )
 				{
-					fs = File.Open(stringPathString, FileMode.Open);
+					fs = File.Open(strPath, FileMode.Open);
 				}
 
 			}
@@ -1395,7 +1395,7 @@ namespace Ixritra.GX.Controls
 			this.OnBrowsed (this, e);
 		}
 
-		private void comboBox1_SelectedIndexChanged (object sender, EventArgs e)
+		private void m_cmbFileName_SelectedIndexChanged (object sender, EventArgs e)
 		{
 			if (this.SelectedIndexChanged != null && this.m_bHandleComboSelectionChange) {
 				int iIndex = this.m_cmbFileName.SelectedIndex;
