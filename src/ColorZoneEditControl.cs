@@ -414,7 +414,7 @@ namespace Ixritra.GX.Controls
       // Maps each pixel column to a zone index by proportion. For example, 10 colours on a
       // 200-pixel button gives a ratio of 0.05, so columns 0 to 19 show colour 0 and column 199
       // shows colour 9. The index stays below iColors because w is at most Width - 1.
-      double dRatio = (double)iColors / (double)this.zonesButton.Width;
+      double dRatio = (double)iColors / this.zonesButton.Width;
       for (int w = 0; w < zonesButton.Width; w++)
       {
         int iCs = (int)(w * dRatio);
@@ -489,7 +489,7 @@ namespace Ixritra.GX.Controls
       int iValue = brightnessIntEdit.iGetValue();
       // Do nothing when empty ... it seems this will set a value of iNuLL
       if (iValue == -2147483647) return;
-      this.Brightness = .01 * iValue;; 
+      this.Brightness = .01 * iValue;
     }
 
     void reverseCheckbox_CheckedChanged(object sender, EventArgs e)
@@ -506,7 +506,7 @@ namespace Ixritra.GX.Controls
     {
       get
       {
-        return this.Name; ;
+        return this.Name;
       }
       set
       {

@@ -270,8 +270,7 @@ namespace Ixritra.GX.Controls
                     }
                     else
                     {
-                        char[] charArray = s.ToCharArray();
-                        char c = charArray[s.Length - 1];
+                        char c = s[s.Length - 1];
                         s = s.Substring(0, s.Length - 1);
                         c++;
                         s += c;
@@ -283,8 +282,7 @@ namespace Ixritra.GX.Controls
 
         static string DoubleToString(double dValue)
         {
-            string s = dValue.ToString("G", CultureInfo.InvariantCulture);
-            return s;
+            return dValue.ToString("G", CultureInfo.InvariantCulture);
         }
         /// <summary>
         /// Return the control's value, -1e+32 if not a valid number

@@ -745,19 +745,16 @@ namespace Ixritra.GX.Controls
 					{
 						string strSuffix = strFile.Substring (iLP);
 						string fn = strFile.Substring(0, iLP);
-						string strNewPath = fn.Replace(";", "|") + strSuffix;
-						strFile = strNewPath;
+						strFile = fn.Replace(";", "|") + strSuffix;
 					}
 					else
 					{
-						string strNewPath = strFile.Replace(";", "|");
-						strFile = strNewPath;
+						strFile = strFile.Replace(";", "|");
 					}
 				}
 				else
 				{
-					string strNewPath = strFile.Replace(";", "|");
-					strFile = strNewPath;
+					strFile = strFile.Replace(";", "|");
 				}
 
 				if (null != this.m_List) {
@@ -1323,14 +1320,13 @@ namespace Ixritra.GX.Controls
 			}
 
 			if (this.m_bMulti)
-				return this.bMultiFileOpen ((IWin32Window)this.ParentForm, this.BrowseQuery, this.m_eFilters, strDefault, ref strReturn);
-			return this.bFileOpen ((IWin32Window)this.ParentForm, this.BrowseQuery, this.m_eFilters, strDefault, ref strReturn);
+				return this.bMultiFileOpen (this.ParentForm, this.BrowseQuery, this.m_eFilters, strDefault, ref strReturn);
+			return this.bFileOpen (this.ParentForm, this.BrowseQuery, this.m_eFilters, strDefault, ref strReturn);
 		}
 
 		private bool SaveFileDialog (ref string strReturn)
 		{
-			string strDefault = "";
-			strDefault = FileUtil.FromFileParts (new FileUtil.FileParts { Drive = this.m_strVolume, Directory = this.m_strDirectory, Name = string.Empty, Ext = string.Empty, Qualifiers = string.Empty });
+			string strDefault = FileUtil.FromFileParts (new FileUtil.FileParts { Drive = this.m_strVolume, Directory = this.m_strDirectory, Name = string.Empty, Ext = string.Empty, Qualifiers = string.Empty });
 			if (null != this.m_List)
 				strDefault += this.m_cmbFileName.Text;
 			else
@@ -1355,8 +1351,8 @@ namespace Ixritra.GX.Controls
 			}
 
 			if (this.m_bMulti)
-				return this.bMultiFileSave ((IWin32Window)this.ParentForm, this.BrowseQuery, this.m_eFilters, strDefault, ref strReturn, bPrompt);
-			return this.bFileSave ((IWin32Window)this.ParentForm, this.BrowseQuery, this.m_eFilters, strDefault, ref strReturn, bPrompt);
+				return this.bMultiFileSave (this.ParentForm, this.BrowseQuery, this.m_eFilters, strDefault, ref strReturn, bPrompt);
+			return this.bFileSave (this.ParentForm, this.BrowseQuery, this.m_eFilters, strDefault, ref strReturn, bPrompt);
 		}
 		#endregion
 

@@ -797,7 +797,7 @@ namespace Ixritra.GX.Controls
 		{
 			// Backspace is let through first so deleting still works whatever the invalid
 			// character set contains.
-			if (e.KeyChar == 8 /* backspace */)
+			if (e.KeyChar == (char)Keys.Back)
 				return;
 
 			// Only single typed characters are filtered; pasted text still reaches TextChanged
